@@ -195,7 +195,7 @@ namespace nstmanager
 
                 // A non-null retMessages means the install reported problems; they are joined one
                 // per line into the error box.
-                NSTServiceController.InstallNSTService(serviceTierInstance, false, collection, false, ref retMessages);
+                NSTServiceController.InstallNSTService(serviceTierInstance, false, collection, false, out retMessages);
                 if (retMessages != null)
                 {
                     StringBuilder retMessage = new StringBuilder();
@@ -232,7 +232,7 @@ namespace nstmanager
                 webserviceInstance.NetTcpPortSharing = cbWS_NetTcpPortSharing.Checked;
                 webserviceInstance.HTTP = true;
 
-                NSTServiceController.InstallNSTService(webserviceInstance, false, collection, false, ref retMessages);
+                NSTServiceController.InstallNSTService(webserviceInstance, false, collection, false, out retMessages);
                 if (retMessages != null)
                 {
                     StringBuilder retMessage = new StringBuilder();

@@ -962,7 +962,7 @@ namespace nstmanager
                             ClientFolder = settings.Default.NAV2009R2_RTCClientFolder;
                             break;
 
-                        case NSTDatabaseVersion.Unknown:
+                        case NSTDatabaseVersion.UNKNOWN:
                             MessageBox.Show(
                                 STRINGS.CannotRunRtc,
                                 STRINGS.Exception,
@@ -1003,7 +1003,7 @@ namespace nstmanager
                             ClientFolder = settings.Default.NAV2009R2_RTCClientFolder;
                             break;
 
-                        case NSTDatabaseVersion.Unknown:
+                        case NSTDatabaseVersion.UNKNOWN:
                             MessageBox.Show(
                                 STRINGS.CannotRunRtc,
                                 STRINGS.Exception,

@@ -323,15 +323,17 @@ namespace nstmanager.nstservices {
                 CustomConfigFilename = string.Format(@"{0}\{1}", _Parent.ExecutablePathFolder, NSTTextConst.CustomConfigDefaultFilename);
             }
             try {
-                appSettings _as = new appSettings();
-                _as.ReadXml(CustomConfigFilename);
+                appSettings _as;
+                using (StreamReader _reader = new StreamReader(CustomConfigFilename)) {
+                    _as = (appSettings)new System.Xml.Serialization.XmlSerializer(typeof(appSettings)).Deserialize(_reader);
+                }
 
                 System.Reflection.PropertyInfo[] _properties = typeof(NSTProperties).GetProperties();
 
                 // Each key in the file is matched against the property names by exact,
                 // case-sensitive comparison. A key with no matching property is ignored, and a
                 // property with no key keeps its current value.
-                foreach (appSettings.addRow _ar in _as.add) {
+                foreach (appSettingsAdd _ar in _as.Items) {
                     foreach (PropertyInfo _p in _properties) {
                         if (_p.Name == _ar.key.ToString()) {
                             // The three enum types are tested before int and bool so each enum
