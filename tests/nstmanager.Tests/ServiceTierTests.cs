@@ -172,6 +172,47 @@ namespace nstmanager.Tests
         }
 
         [Fact]
+        public void EditedSettingsAreSavedOnThePromptAndLoadedBack()
+        {
+            string folder = Path.Combine(TestEnvironment.Root, "grid");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Microsoft.Dynamics.Nav.Server.exe"), "placeholder");
+            string file = Path.Combine(folder, "CustomSettings.config");
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                using (InstallThroughDialog(main, "rbServiceTierOnly", "Grid", null, folder)) { }
+                TreeView tree = TestEnvironment.Field<TreeView>(main, "trvServices");
+                tree.SelectedNode = Node(main, "NAV Grid");
+                NSTService tier = Tier(main, tree.SelectedNode);
+
+                tier.Properties.DatabaseName = "Edited";
+                TestEnvironment.Call(main, "pgSettings_PropertyValueChanged", null, null);
+                using (DialogAnswerer answers = new DialogAnswerer(DialogResult.Yes))
+                {
+                    tree.SelectedNode = tree.Nodes[0];
+                    Assert.Single(answers.Messages);
+                }
+                Assert.Contains("value=\"Edited\"", File.ReadAllText(file));
+
+                tree.SelectedNode = Node(main, "NAV Grid");
+                tier.Properties.DatabaseName = "Unsaved";
+                using (new DialogAnswerer(DialogResult.Yes))
+                {
+                    TestEnvironment.Call(main, "loadtoolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal("Edited", tier.Properties.DatabaseName);
+
+                tier.Properties.DatabaseName = "Saved";
+                using (new DialogAnswerer(DialogResult.Yes))
+                {
+                    TestEnvironment.Call(main, "saveSettingsToolStripMenuItem_Click", null, EventArgs.Empty);
+                }
+                Assert.Contains("value=\"Saved\"", File.ReadAllText(file));
+            }
+        }
+
+        [Fact]
         public void TheTrayMenuStartsAndStopsEachTier()
         {
             using (frmMain main = new frmMain())
