@@ -17,17 +17,44 @@ namespace nstmanager.Tests
     {
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "nstmanager-tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string ServerFolder = Path.Combine(Root, "server");
+        public static readonly string ClientFolder = Path.Combine(Root, "client");
+        public static readonly string ClientArguments = Path.Combine(ClientFolder, "args.txt");
+        public static readonly stubs.TdsServer SqlServer = new stubs.TdsServer(0, Path.Combine(Root, "databases"));
 
         static TestEnvironment()
         {
             Directory.CreateDirectory(ServerFolder);
             File.WriteAllText(Path.Combine(ServerFolder, "Microsoft.Dynamics.Nav.Server.exe"), "placeholder");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
+            Table("Demo", "$ndo$dbproperty", "databaseversionno", "60200");
+            Table("Demo", "Company", "Name", "CRONUS International Ltd.", "CRONUS Test");
+            Table("Single", "$ndo$dbproperty", "databaseversionno", "60200");
+            Table("Single", "Company", "Name", "Only Company");
+            SqlServer.Start();
+            File.WriteAllText(Path.Combine(Root, "ntlm-users"), "TESTS:tester:unchecked\n");
+            Environment.SetEnvironmentVariable("NTLM_USER_FILE", Path.Combine(Root, "ntlm-users"));
+
+            Directory.CreateDirectory(ClientFolder);
+            string client = Path.Combine(ClientFolder, "Microsoft.Dynamics.Nav.Client.exe");
+            File.WriteAllText(client, "#!/bin/sh\nprintf '%s\\n' \"$*\" >> \"$(dirname \"$0\")/args.txt\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + client).WaitForExit();
+
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "home"));
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(Root, "eventlog"));
         }
 
         public static void Init() { }
+
+        private static void Table(string database, string table, params string[] lines)
+        {
+            Directory.CreateDirectory(Path.Combine(Root, "databases", database));
+            File.WriteAllLines(Path.Combine(Root, "databases", database, table), lines);
+        }
+
+        /// <summary>
+        /// The SQL Server stand-in's address, as a tier's DatabaseServer setting names it.
+        /// </summary>
+        public static string DatabaseServer { get { return "127.0.0.1," + SqlServer.Port; } }
 
         public static T Field<T>(object target, string name)
         {
