@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,11 +14,6 @@ namespace nstmanager.Tests
     {
         public DialogTests() { TestEnvironment.Init(); }
 
-        private static ApplicationSettingsBase Settings
-        {
-            get { return (ApplicationSettingsBase)typeof(frmMain).Assembly.GetType("nstmanager.settings").GetProperty("Default").GetValue(null); }
-        }
-
         private static void EditSettings(frmMain main, string folder, string button)
         {
             using (new DialogAnswerer(DialogResult.OK, form =>
@@ -30,7 +24,7 @@ namespace nstmanager.Tests
             {
                 TestEnvironment.Call(main, "toolStripMenuItem2_Click", null, EventArgs.Empty);
             }
-            Settings.Reload();
+            TestEnvironment.Settings.Reload();
         }
 
         [Fact]
@@ -39,9 +33,9 @@ namespace nstmanager.Tests
             using (frmMain main = new frmMain())
             {
                 EditSettings(main, "/opt/r2", "btnOK");
-                Assert.Equal("/opt/r2", Settings["NAV2009R2_RTCClientFolder"]);
+                Assert.Equal("/opt/r2", TestEnvironment.Settings["NAV2009R2_RTCClientFolder"]);
                 EditSettings(main, "/opt/other", "btnCancel");
-                Assert.Equal("/opt/r2", Settings["NAV2009R2_RTCClientFolder"]);
+                Assert.Equal("/opt/r2", TestEnvironment.Settings["NAV2009R2_RTCClientFolder"]);
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -20,9 +19,8 @@ namespace nstmanager.Tests
 
         private static void SetClientFolder(string folder)
         {
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(frmMain).Assembly.GetType("nstmanager.settings").GetProperty("Default").GetValue(null);
-            settings["NAV2009R2_RTCClientFolder"] = folder;
-            settings.Save();
+            TestEnvironment.Settings["NAV2009R2_RTCClientFolder"] = folder;
+            TestEnvironment.Settings.Save();
         }
 
         /// <summary>
@@ -30,9 +28,7 @@ namespace nstmanager.Tests
         /// </summary>
         private static frmMain MainWithRunningTier(string name, string databaseServer, string database)
         {
-            string folder = Path.Combine(TestEnvironment.Root, name);
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "Microsoft.Dynamics.Nav.Server.exe"), "placeholder");
+            string folder = TestEnvironment.NewServerFolder(name);
             NSTService draft = new NSTService();
             draft.Name = name;
             draft.DisplayName = "NAV " + name;

@@ -53,9 +53,7 @@ namespace nstmanager.Tests
         [Fact]
         public void InstallListsTheTiersAndWritesTheirSettings()
         {
-            string folder = Path.Combine(TestEnvironment.Root, "install");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "Microsoft.Dynamics.Nav.Server.exe"), "placeholder");
+            string folder = TestEnvironment.NewServerFolder("install");
             using (frmMain main = new frmMain())
             {
                 main.Show();
@@ -174,9 +172,7 @@ namespace nstmanager.Tests
         [Fact]
         public void EditedSettingsAreSavedOnThePromptAndLoadedBack()
         {
-            string folder = Path.Combine(TestEnvironment.Root, "grid");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "Microsoft.Dynamics.Nav.Server.exe"), "placeholder");
+            string folder = TestEnvironment.NewServerFolder("grid");
             string file = Path.Combine(folder, "CustomSettings.config");
             using (frmMain main = new frmMain())
             {
@@ -245,9 +241,7 @@ namespace nstmanager.Tests
                 main.Show();
                 TestEnvironment.Field<ToolStripMenuItem>(main, "MOStoolStripMenuItem").Checked = true;
             }
-            System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(frmMain).Assembly
-                .GetType("nstmanager.settings").GetProperty("Default").GetValue(null);
-            settings.Reload();
+            TestEnvironment.Settings.Reload();
             using (frmMain restarted = new frmMain())
             {
                 Assert.True(TestEnvironment.Field<NotifyIcon>(restarted, "notifyIcon1").Visible);

@@ -16,15 +16,13 @@ namespace nstmanager.Tests
     public static class TestEnvironment
     {
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "nstmanager-tests-" + Guid.NewGuid().ToString("N"));
-        public static readonly string ServerFolder = Path.Combine(Root, "server");
+        public static readonly string ServerFolder = NewServerFolder("server");
         public static readonly string ClientFolder = Path.Combine(Root, "client");
         public static readonly string ClientArguments = Path.Combine(ClientFolder, "args.txt");
         public static readonly stubs.TdsServer SqlServer = new stubs.TdsServer(0, Path.Combine(Root, "databases"));
 
         static TestEnvironment()
         {
-            Directory.CreateDirectory(ServerFolder);
-            File.WriteAllText(Path.Combine(ServerFolder, "Microsoft.Dynamics.Nav.Server.exe"), "placeholder");
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
             Table("Demo", "$ndo$dbproperty", "databaseversionno", "60200");
             Table("Demo", "Company", "Name", "CRONUS International Ltd.", "CRONUS Test");
@@ -44,6 +42,22 @@ namespace nstmanager.Tests
         }
 
         public static void Init() { }
+
+        /// <summary>
+        /// A folder of its own holding the server executable's placeholder.
+        /// </summary>
+        public static string NewServerFolder(string name)
+        {
+            string folder = Path.Combine(Root, name);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Microsoft.Dynamics.Nav.Server.exe"), "placeholder");
+            return folder;
+        }
+
+        public static System.Configuration.ApplicationSettingsBase Settings
+        {
+            get { return (System.Configuration.ApplicationSettingsBase)typeof(frmMain).Assembly.GetType("nstmanager.settings").GetProperty("Default").GetValue(null); }
+        }
 
         private static void Table(string database, string table, params string[] lines)
         {
