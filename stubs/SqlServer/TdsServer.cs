@@ -57,13 +57,7 @@ namespace nstmanager.stubs
                     }
                 }
                 catch (SocketException) { }
-                catch (ObjectDisposedException) { }
             }) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            _listener.Stop();
         }
 
         private void Serve(TcpClient client)
