@@ -15,6 +15,7 @@ namespace nstmanager
     {
         private NSTServiceCollection nstServices;
         private bool settingsChanged = false;
+        private bool restoringFromTray = false;
 
         public frmMain()
         {
@@ -875,6 +876,11 @@ namespace nstmanager
             switch (WindowState)
             {
                 case FormWindowState.Minimized:
+                    // Mono raises Resize, still Minimized, from the Show() that restores the form.
+                    if (restoringFromTray)
+                    {
+                        break;
+                    }
                     BuildNotifyContextMenu();
                     Hide();
                     notifyIcon1.Visible = true;
@@ -892,7 +898,9 @@ namespace nstmanager
             // Show is needed only after minimizing, because the Resize handler hid the form.
             if (WindowState == FormWindowState.Minimized)
             {
+                restoringFromTray = true;
                 Show();
+                restoringFromTray = false;
             }
             ShowInTaskbar = true;
             WindowState = FormWindowState.Normal;
