@@ -570,6 +570,7 @@ namespace nstmanager
             this.Activated += new System.EventHandler(this.frmMain_Activated);
             this.Load += new System.EventHandler(this.frmMain_Load);
             this.Resize += new System.EventHandler(this.frmMain_Resize);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMain_FormClosed);
             this.stsMain.ResumeLayout(false);
             this.stsMain.PerformLayout();
             this.mnsMain.ResumeLayout(false);

@@ -664,6 +664,7 @@ namespace nstmanager
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            notifyIcon1.Visible = false;
             Application.Exit();
         }
         #endregion
@@ -891,6 +892,11 @@ namespace nstmanager
                     ShowInTaskbar = true;
                     break;
             }
+        }
+
+        private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            notifyIcon1.Visible = false;
         }
 
         private void notifyIcon1_DoubleClick(object sender, EventArgs e)
