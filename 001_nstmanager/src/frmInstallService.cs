@@ -210,8 +210,8 @@ namespace nstmanager
                         serviceTierInstance.Name, retMessage.ToString()),
                         STRINGS.Exception, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
-                    // Abort is set instead of returning, so the web service step and the final
-                    // Close still run.
+                    // Abort is set instead of returning, so the final Close still runs; the web
+                    // service step below is skipped.
                     DialogResult = DialogResult.Abort;
                 }
 
@@ -219,9 +219,9 @@ namespace nstmanager
                 serviceTierInstance.AssociatedService();
             }
   
-            // The combined type enters this block even when the service tier install above set
-            // Abort; only the web-service-only type checks for Abort here.
-            if (rbServiceWebTier.Checked || (rbWebserviceOnly.Checked && DialogResult != DialogResult.Abort))
+            // A service tier install that set Abort above leaves the combined type without its
+            // web service.
+            if ((rbServiceWebTier.Checked || rbWebserviceOnly.Checked) && DialogResult != DialogResult.Abort)
             {
                 NSTService webserviceInstance = new NSTService();
 

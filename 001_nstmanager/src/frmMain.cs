@@ -113,11 +113,12 @@ namespace nstmanager
         {
             string[] Message;
 
-            nstServices = NSTServiceController.GetNSTServices(out Message);
-            if(nstServices != null)
+            NSTServiceCollection Services = NSTServiceController.GetNSTServices(out Message);
+            if(Services != null)
             {
                 // The old nodes are removed only once a new collection has been loaded. When
-                // loading fails, the previous tree stays on screen.
+                // loading fails, the previous tree stays on screen with the collection its tags
+                // index.
                 trvServices.Nodes.Clear();
                 trvServices.BeginUpdate();
 
@@ -129,7 +130,7 @@ namespace nstmanager
                 ComputerNode.SelectedImageIndex = 0;
 
                 TreeNode NSTNode;
-                foreach(NSTService sv in nstServices)
+                foreach(NSTService sv in Services)
                 {
                     NSTNode = ComputerNode.Nodes.Add(sv.DisplayName);
 
@@ -140,11 +141,14 @@ namespace nstmanager
 
                     // The index comes from the freshly loaded collection. A refresh rebuilds every
                     // node, so old indexes never survive into the new tree.
-                    NSTNode.Tag = nstServices.IndexOf(sv);
+                    NSTNode.Tag = Services.IndexOf(sv);
                     SetTreeNodeImage(sv.Status, NSTNode);
                 }
 
+                // The new collection is taken only after this selection, so that BeforeSelect
+                // still finds the edited service under the old node's tag.
                 trvServices.SelectedNode = ComputerNode;
+                nstServices = Services;
                 SetToolbarButtonState(ServiceAction.None);
 
                 trvServices.EndUpdate();
@@ -541,6 +545,12 @@ namespace nstmanager
 
             BuildNotifyContextMenu();
             UpdateTreeNodeImages(null);
+
+            // The toolbar follows the selected service, which the tray action may have changed.
+            if (trvServices.SelectedNode != null && (int)trvServices.SelectedNode.Tag > -1)
+            {
+                SetToolbarButtonState(nstServices[(int)trvServices.SelectedNode.Tag].Status == ServiceControllerStatus.Running ? ServiceAction.Start : ServiceAction.Stop);
+            }
         }
 
         /// <summary>
@@ -774,7 +784,7 @@ namespace nstmanager
         {
             if (settingsChanged)
             {
-                int Index = (int)trvServices.SelectedNode.Tag;
+                int Index = trvServices.SelectedNode != null ? (int)trvServices.SelectedNode.Tag : -1;
                 if (Index > -1)
                 {
                     NSTService sv = nstServices[Index];

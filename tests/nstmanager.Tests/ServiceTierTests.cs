@@ -99,6 +99,13 @@ namespace nstmanager.Tests
                 }
                 Assert.Null(Node(main, "NoFolder"));
 
+                using (InstallThroughDialog(main, "rbServiceTierOnly", "Taken", null, TestEnvironment.ServerFolder)) { }
+                using (DialogAnswerer answers = InstallThroughDialog(main, "rbServiceWebTier", "Taken", null, TestEnvironment.ServerFolder))
+                {
+                    Assert.Single(answers.Messages);
+                }
+                Assert.DoesNotContain(ServiceController.GetServices(), s => s.ServiceName == "microsoftdynamicsnavws$taken_ws");
+
                 using (frmInstallService dialog = new frmInstallService())
                 using (DialogAnswerer answers = new DialogAnswerer(DialogResult.OK))
                 {
@@ -205,6 +212,45 @@ namespace nstmanager.Tests
                     TestEnvironment.Call(main, "saveSettingsToolStripMenuItem_Click", null, EventArgs.Empty);
                 }
                 Assert.Contains("value=\"Saved\"", File.ReadAllText(file));
+            }
+        }
+
+        [Fact]
+        public void ARefreshAsksForTheEditedTierAndAFailedOneKeepsTheTree()
+        {
+            string folder = TestEnvironment.NewServerFolder("refresh");
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                using (InstallThroughDialog(main, "rbServiceTierOnly", "Refresh", null, folder)) { }
+                TreeView tree = TestEnvironment.Field<TreeView>(main, "trvServices");
+                tree.SelectedNode = Node(main, "NAV Refresh");
+                Tier(main, tree.SelectedNode).Properties.DatabaseName = "Pending";
+                TestEnvironment.Call(main, "pgSettings_PropertyValueChanged", null, null);
+                using (DialogAnswerer answers = new DialogAnswerer(DialogResult.Yes))
+                {
+                    TestEnvironment.Call(main, "tsbRefreshList_Click", null, EventArgs.Empty);
+                    Assert.EndsWith("NAV Refresh have changed. Save them?", answers.Messages.Single());
+                }
+                Assert.Contains("value=\"Pending\"", File.ReadAllText(Path.Combine(folder, "CustomSettings.config")));
+
+                // A service key that the service control manager stand-in cannot read fails the load.
+                string unreadable = Path.Combine(TestEnvironment.Root, "registry", "LocalMachine", "system", "currentcontrolset", "services", new string('x', 230));
+                Directory.CreateDirectory(unreadable);
+                try
+                {
+                    using (DialogAnswerer answers = new DialogAnswerer(DialogResult.OK))
+                    {
+                        TestEnvironment.Call(main, "tsbRefreshList_Click", null, EventArgs.Empty);
+                        Assert.Single(answers.Messages);
+                    }
+                    tree.SelectedNode = Node(main, "NAV Refresh");
+                    Assert.Equal("Pending", Tier(main, tree.SelectedNode).Properties.DatabaseName);
+                }
+                finally
+                {
+                    Directory.Delete(unreadable);
+                }
             }
         }
 
