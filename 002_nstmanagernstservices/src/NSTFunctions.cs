@@ -49,11 +49,14 @@ namespace nstmanager.nstservices {
         /// <returns>The value of the ServiceOption in the Registry for the given service<</returns>
         public static object GetServiceOptionsRegistry(string ServiceName, string ServiceOption) {
             try {
-                RegistryKey rk_LM = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Services");
-                if (rk_LM != null) {
-                    // A missing service subkey makes OpenSubKey return null and the GetValue call
-                    // throw, which the catch turns into null; a missing value also gives null.
-                    return rk_LM.OpenSubKey(ServiceName).GetValue(ServiceOption);
+                using (RegistryKey rk_LM = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Services")) {
+                    if (rk_LM != null) {
+                        // A missing service subkey makes OpenSubKey return null and the GetValue call
+                        // throw, which the catch turns into null; a missing value also gives null.
+                        using (RegistryKey rk_Service = rk_LM.OpenSubKey(ServiceName)) {
+                            return rk_Service.GetValue(ServiceOption);
+                        }
+                    }
                 }
             } catch {
                 return null;
@@ -72,7 +75,9 @@ namespace nstmanager.nstservices {
                                                ExecutablePath,
                                                NSTTextConst.NSTServiceExecutableName);
             }
-            return ExecutablePath.Contains(NSTTextConst.NSTServiceExecutableName);
+            // The executable itself must exist; arguments after its name are not part of the file.
+            return File.Exists(ExecutablePath.Substring(0,
+                ExecutablePath.IndexOf(NSTTextConst.NSTServiceExecutableName) + NSTTextConst.NSTServiceExecutableName.Length));
         }
 
         /// <summary>
@@ -111,10 +116,11 @@ namespace nstmanager.nstservices {
                 ProcessInfo.UseShellExecute = false;
                 ProcessInfo.CreateNoWindow = true;
 
-                Process proc = new Process();
-                proc.StartInfo = ProcessInfo;
-                // Returns once the process starts; its exit and output are not observed.
-                proc.Start();
+                using (Process proc = new Process()) {
+                    proc.StartInfo = ProcessInfo;
+                    // Returns once the process starts; its exit and output are not observed.
+                    proc.Start();
+                }
             } catch {
                 throw;
             }

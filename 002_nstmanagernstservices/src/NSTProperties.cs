@@ -42,44 +42,38 @@ namespace nstmanager.nstservices {
         public NSTProperties() : this(string.Empty) { }
 
         /// <summary>
-        /// If no file name is given or the file does not exist, the built-in defaults are used.
-        /// Otherwise only the changed flag is set, and the fields keep their type defaults (null
-        /// strings, zeros, first enum member) until Load is called.
+        /// The built-in defaults are set whether or not the file exists. The file is read only by
+        /// Load, where each key it holds replaces its default.
         /// </summary>
         public NSTProperties(string CustomConfigFilename) {
-            if (CustomConfigFilename == string.Empty || !File.Exists(CustomConfigFilename)) {
-                _NetType = NSTNetType.Default;
-                _DatabaseServer = string.Empty;
-                _DatabaseInstance = string.Empty;
-                _DatabaseName = string.Empty;
-                _ServerInstance = string.Empty;
-                _ServerPort = 7046;
-                _WebServicePort = 7047;
-                _WebServiceSSLEnabled = false;
-                _WebServicesMaxMsgSize = 512;
-                _WebServicesUseNTLMAuthentication = false;
-                _WebServicesDefaultTimeZone = "UTC";
-                _OperationTimeout = "MaxValue";
-                _ProtectionLevel = NSTProtectionLevel.EncryptAndSign;
-                _MaxConcurrentCalls = "40";
-                _MaxConcurrentConnections = "150";
-                // TimeSpan.ToString gives "00:10:00" here, which is ten minutes in the same text
-                // form the time-span setters accept.
-                _ClientReconnectPeriod = new TimeSpan(0, 10, 0).ToString();
-                _MaxNumberOfOrphanedConnections = 20;
-                _CompressionThreshold = 64;
-                _MetadataProviderCacheSize = 150;
-                _MaxUploadSize = 5;
-                _EnableDebugging = false;
-                _MaxItemsInObjectGraph = 128;
-                _ChunkSize = 28;
-                _ClientCredentialType = NSTClientCredentialType.Windows;
-                _CertificateThumbprint = string.Empty;
-                _changed = false;
-            }
-            else {
-                _changed = false;
-            }
+            _NetType = NSTNetType.Default;
+            _DatabaseServer = string.Empty;
+            _DatabaseInstance = string.Empty;
+            _DatabaseName = string.Empty;
+            _ServerInstance = string.Empty;
+            _ServerPort = 7046;
+            _WebServicePort = 7047;
+            _WebServiceSSLEnabled = false;
+            _WebServicesMaxMsgSize = 512;
+            _WebServicesUseNTLMAuthentication = false;
+            _WebServicesDefaultTimeZone = "UTC";
+            _OperationTimeout = "MaxValue";
+            _ProtectionLevel = NSTProtectionLevel.EncryptAndSign;
+            _MaxConcurrentCalls = "40";
+            _MaxConcurrentConnections = "150";
+            // TimeSpan.ToString gives "00:10:00" here, which is ten minutes in the same text
+            // form the time-span setters accept.
+            _ClientReconnectPeriod = new TimeSpan(0, 10, 0).ToString();
+            _MaxNumberOfOrphanedConnections = 20;
+            _CompressionThreshold = 64;
+            _MetadataProviderCacheSize = 150;
+            _MaxUploadSize = 5;
+            _EnableDebugging = false;
+            _MaxItemsInObjectGraph = 128;
+            _ChunkSize = 28;
+            _ClientCredentialType = NSTClientCredentialType.Windows;
+            _CertificateThumbprint = string.Empty;
+            _changed = false;
         }
 
         [Browsable(false)]
@@ -150,7 +144,7 @@ namespace nstmanager.nstservices {
             TypeConverter(typeof(System.TimeZone)),
             Category(_category_R2)
         ]
-        public string WebServicesDefaultTimeZone { get { return _WebServicesDefaultTimeZone; } set { if (!InternalIsValidTimeZone(value)) { value = "UTC"; }  _WebServicesDefaultTimeZone = value; } }
+        public string WebServicesDefaultTimeZone { get { return _WebServicesDefaultTimeZone; } set { if (value != "Server Time Zone" && !InternalIsValidTimeZone(value)) { value = "UTC"; }  _WebServicesDefaultTimeZone = value; } }
 
 
         [
@@ -230,7 +224,7 @@ namespace nstmanager.nstservices {
             Description("The maximum number of concurrent client connection that the service will accept. To disable this setting set the value to \"MaxValue\"."),
             TypeConverter(typeof(MaxValueIntConverter))
         ]
-        public string MaxConcurrentConnections { get { return _MaxConcurrentConnections; } set { if (!IsValidIntegerOrMaxValue(value)) { value = "MaxValue"; } _MaxConcurrentConnections = value; } }
+        public string MaxConcurrentConnections { get { return _MaxConcurrentConnections; } set { if (!IsValidIntegerOrMaxValue(value)) { value = "150"; } _MaxConcurrentConnections = value; } }
 
         /// <summary>
         /// The flag is read-only here. The code shown only ever sets it to false, in the
@@ -474,6 +468,7 @@ namespace nstmanager.nstservices {
 
     public class NSTExecutablePathConverter : TypeConverter {
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) {
+            if (sourceType == typeof(System.String)) { return true; }
             return base.CanConvertFrom(context, sourceType);
         }
 

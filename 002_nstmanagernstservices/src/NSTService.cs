@@ -530,14 +530,16 @@ namespace nstmanager.nstservices
                 }
                 else
                 {
-                    frmCompanySelect dialog = new frmCompanySelect();
-                    dialog.Companies = companies;
-                    dialog.ShowDialog();
-                    // Cancelling the dialog quietly launches nothing.
-                    if (dialog.DialogResult == DialogResult.OK)
+                    using (frmCompanySelect dialog = new frmCompanySelect())
                     {
-                        urlFormatter.Company = dialog.SelectedCompany;
-                        NSTFunctions.ExecuteCommandSync(urlFormatter.GetRtcFilename(), urlFormatter.GetRtcArguments());
+                        dialog.Companies = companies;
+                        dialog.ShowDialog();
+                        // Cancelling the dialog quietly launches nothing.
+                        if (dialog.DialogResult == DialogResult.OK)
+                        {
+                            urlFormatter.Company = dialog.SelectedCompany;
+                            NSTFunctions.ExecuteCommandSync(urlFormatter.GetRtcFilename(), urlFormatter.GetRtcArguments());
+                        }
                     }
                 }
             }

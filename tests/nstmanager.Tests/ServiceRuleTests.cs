@@ -48,11 +48,20 @@ namespace nstmanager.Tests
         {
             string[] errors;
             Assert.False(NSTServiceController.InstallNSTService(new NSTService(), false, null, false, out errors));
-            Assert.Equal(new[] { "The display name is empty.", "The service name is empty." }, errors);
+            Assert.Equal(new[] { "The display name is empty.", "The service name is empty.", " is not a valid service tier executable path." }, errors);
 
             NSTService existing = Installed("Existing");
             Assert.False(NSTServiceController.InstallNSTService(existing, false, null, false, out errors));
             Assert.Equal(new[] { "The service tier is already installed." }, errors);
+        }
+
+        [Fact]
+        public void TheExecutablePathConverterTakesOnlyAFolderWithTheServerExecutable()
+        {
+            NSTExecutablePathConverter converter = new NSTExecutablePathConverter();
+            Assert.True(converter.CanConvertFrom(typeof(string)));
+            Assert.Equal(TestEnvironment.ServerFolder, converter.ConvertFrom(TestEnvironment.ServerFolder));
+            Assert.Throws<FormatException>(() => converter.ConvertFrom(TestEnvironment.Root));
         }
 
         [Fact]

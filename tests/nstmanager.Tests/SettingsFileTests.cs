@@ -51,6 +51,13 @@ namespace nstmanager.Tests
             Assert.Equal(28, loaded.ChunkSize);
             Assert.Equal("MaxValue", loaded.MaxConcurrentCalls);
             Assert.Equal("MaxValue", loaded.ClientReconnectPeriod);
+            loaded.WebServicesDefaultTimeZone = "Server Time Zone";
+            Assert.Equal("Server Time Zone", loaded.WebServicesDefaultTimeZone);
+
+            NSTProperties fromFile = new NSTProperties(file);
+            fromFile.Load(file);
+            Assert.Equal(7046, fromFile.ServerPort);
+            fromFile.Save(file);
         }
 
         [Fact]
