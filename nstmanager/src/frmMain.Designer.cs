@@ -140,7 +140,7 @@ namespace nstmanager
             this.RefreshtoolStripMenuItem.Name = "RefreshtoolStripMenuItem";
             this.RefreshtoolStripMenuItem.Size = new System.Drawing.Size(133, 22);
             this.RefreshtoolStripMenuItem.Text = "&Refresh List";
-            this.RefreshtoolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem1_Click_1);
+            this.RefreshtoolStripMenuItem.Click += new System.EventHandler(this.RefreshtoolStripMenuItem_Click);
             // 
             // toolStripSeparator5
             // 
@@ -181,7 +181,7 @@ namespace nstmanager
             this.serviceStripMenuItem1.Name = "serviceStripMenuItem1";
             this.serviceStripMenuItem1.Size = new System.Drawing.Size(54, 20);
             this.serviceStripMenuItem1.Text = "&Service";
-            this.serviceStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.serviceStripMenuItem1.Click += new System.EventHandler(this.serviceStripMenuItem1_Click);
             // 
             // startToolStripMenuItem
             // 

@@ -713,7 +713,7 @@ namespace nstmanager
         /// Runs when the Service menu is clicked, enabling only the items that fit the selected
         /// service's current status.
         /// </summary>
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void serviceStripMenuItem1_Click(object sender, EventArgs e)
         {
             if (trvServices.SelectedNode != null && (int)trvServices.SelectedNode.Tag > -1)
             {
@@ -862,7 +862,7 @@ namespace nstmanager
             FillTreeView();
         }
 
-        private void toolStripMenuItem1_Click_1(object sender, EventArgs e)
+        private void RefreshtoolStripMenuItem_Click(object sender, EventArgs e)
         {
             FillTreeView();
         }
