@@ -102,7 +102,6 @@ namespace nstmanager.nstservices
         Start = 0,      // A device driver started by the system loader. This value is valid only for driver services.        
         SystemStart = 1,// A device driver started by the IoInitSystem function. This value is valid only for driver services. 
         AutoStart = 2,  // A service started automatically by the service control manager during system startup.    
-        DELAYED_AUTO_START = 2, // Installed as an automatic service; the start type the service control manager accepts for it.
         DemandStart = 3,// A service started by the service control manager when a process calls the 
         // StartService function.    
         Disabled = 4,   // A service that cannot be started. Attempts to start the service result in the error code 

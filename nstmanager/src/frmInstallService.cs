@@ -187,7 +187,7 @@ namespace nstmanager
                 serviceTierInstance.Name = txtServiceTierName.Text;
                 serviceTierInstance.DisplayName = txtServiceTierDisplayName.Text;
                 serviceTierInstance.ExecutablePath = txtExecutablePath.Text;
-                serviceTierInstance.BootFlag = ServiceBootFlag.DELAYED_AUTO_START;
+                serviceTierInstance.BootFlag = ServiceBootFlag.AutoStart;
                 serviceTierInstance.NetTcpPortSharing = cbST_NetTcpPortSharing.Checked;
                 // HTTP false marks this instance as the service tier; the web service below sets
                 // it true.
@@ -228,7 +228,7 @@ namespace nstmanager
                 webserviceInstance.Name = txtWebServiceName.Text;
                 webserviceInstance.DisplayName = txtWebserviceDisplayName.Text;
                 webserviceInstance.ExecutablePath = txtExecutablePath.Text;
-                webserviceInstance.BootFlag = ServiceBootFlag.DELAYED_AUTO_START;
+                webserviceInstance.BootFlag = ServiceBootFlag.AutoStart;
                 webserviceInstance.NetTcpPortSharing = cbWS_NetTcpPortSharing.Checked;
                 webserviceInstance.HTTP = true;
 

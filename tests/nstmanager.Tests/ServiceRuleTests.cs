@@ -20,7 +20,7 @@ namespace nstmanager.Tests
             draft.DisplayName = "Rules " + name;
             draft.HTTP = http;
             draft.ExecutablePath = TestEnvironment.ServerFolder;
-            draft.BootFlag = ServiceBootFlag.DELAYED_AUTO_START;
+            draft.BootFlag = ServiceBootFlag.AutoStart;
             return draft;
         }
 
