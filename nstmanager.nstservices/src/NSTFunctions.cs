@@ -30,12 +30,12 @@ namespace nstmanager.nstservices {
         /// <param name="ServiceName">The service to get the boot flags for</param>
         /// <returns>The boot flag for the service</returns>
         public static ServiceBootFlag GetBootFlag(string ServiceName) {
-            object Path = GetServiceOptionsRegistry(ServiceName, NSTTextConst.RegKeyStart);
-            if (Path != null) {
+            object BootFlag = GetServiceOptionsRegistry(ServiceName, NSTTextConst.RegKeyStart);
+            if (BootFlag != null) {
                 // The cast unboxes the registry value, so it succeeds only when the stored value's
                 // boxed type matches the enum's underlying type; otherwise it throws
                 // InvalidCastException.
-                return (ServiceBootFlag) Path;
+                return (ServiceBootFlag) BootFlag;
             }
             // ServiceBootFlag.Start is the fallback whenever the value cannot be read.
             return ServiceBootFlag.Start;
