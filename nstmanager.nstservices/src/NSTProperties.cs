@@ -227,8 +227,8 @@ namespace nstmanager.nstservices {
         public string MaxConcurrentConnections { get { return _MaxConcurrentConnections; } set { if (!IsValidIntegerOrMaxValue(value)) { value = "150"; } _MaxConcurrentConnections = value; } }
 
         /// <summary>
-        /// The flag is read-only here. The code shown only ever sets it to false, in the
-        /// constructor, Save and Load.
+        /// The flag is read-only here. Nothing sets it to true; the constructor, Save and Load set
+        /// it to false.
         /// </summary>
         [Browsable(false)]
         public bool Changed { get { return _changed; } }
